@@ -285,6 +285,7 @@ public class UIMAnagerScript : MonoBehaviour
 		// was open.
 		iTween.MoveAdd(Pause,new Vector3(0f,3f,0f),0.5f);
 		GameManagerScript.instance.resetAllValues();
+		arrowScriptRef.resetArrow();
 		MoonScript.instace.startGame();
 		Time.timeScale = 1;
 	}
