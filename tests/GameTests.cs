@@ -214,7 +214,7 @@ public class GameTests {
 				ParkHazard();
 			}
 		}
-		Assert.Equal("+10+10+10+20+18+9", shown.Replace("+30", ""));
+		Assert.Equal("+10+10+10+20+18+9", shown);
 	}
 
 	[Theory]
