@@ -168,8 +168,8 @@ public class GameManagerScript : MonoBehaviour {
 		if(redObjectParent == null){
 			redObjectParent = Instantiate(redObjectParentPrefeb) as GameObject;
 		}
-		// The hazard is parented to the boss, not to redObjectParent, so it moves with the boss.
-		newRedObject.transform.parent = moonobject.transform;
+		// Under redObjectParent from the start, so a reset removes it and speed-ups reach it.
+		newRedObject.transform.parent = redObjectParent.transform;
 	}
 	
 	void increaseSpeed(){

@@ -13,15 +13,15 @@ public class PauseScript : MonoBehaviour {
  
 	
 	/// <summary>
-	/// Each enable adds another 5 to the stored start before animating toward the current position.
+	/// Each enable starts 5 above the stored start and animates down to it.
 	/// </summary>
 	void OnEnable(){
-		transform.position = initialPosition = initialPosition + new Vector3(0,5,0);
-		iTween.MoveTo(gameObject,transform.position,1);
+		transform.position = initialPosition + new Vector3(0,5,0);
+		iTween.MoveTo(gameObject,initialPosition,1);
 	}
 	
 	void OnDisable(){
-		iTween.Stop();	
+		iTween.Stop(gameObject);	
 	}
 	
 	void Update () {

@@ -48,7 +48,7 @@ public class RedObjectScript : MonoBehaviour
 		// edges serve as the left and bottom edges.
 		float rightBoundry = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0)).x;
 		float topBoundry = Camera.main.ScreenToWorldPoint(new Vector3(0,Screen.height,0)).y;
-		Vector3 goToPosition = Vector3.zero;
+		Vector3 goToPosition = transform.position;
 
 		if(transform.position.x > rightBoundry)
 		{
@@ -68,9 +68,9 @@ public class RedObjectScript : MonoBehaviour
 			goToPosition.y = topBoundry * -1;
 		}
 
-		// A zero vector means "already inside"; an axis that is in range stays 0 here, so the
-		// tween also pulls that axis to 0.
-		if(goToPosition != Vector3.zero)
+		// An unchanged position means "already inside"; an axis that is in range, and z, keep
+		// their values.
+		if(goToPosition != transform.position)
 		{
 			Debug.Log("position was not proper");
 			iTween.MoveTo (gameObject,goToPosition,1f);
@@ -240,6 +240,7 @@ public class RedObjectScript : MonoBehaviour
 
 	private void performGameOver()
 	{
+		GameManagerScript.instance.arrowScriptRef.isTouchAllowed = false;
 		gameObject.SetActive(false);
 		UIMAnagerScript.instance.gameOver();
 	}

@@ -165,7 +165,7 @@ public class ScoreManagerScript : MonoBehaviour
 	/// </summary>
 	private IEnumerator incrementScore()
 	{
-		if(scoreCounter <= totalScore )
+		if(scoreCounter < totalScore )
 		{
 
 			scoreCounter ++;

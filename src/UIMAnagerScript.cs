@@ -175,6 +175,7 @@ public class UIMAnagerScript : MonoBehaviour
 
 	public void resumeGame()
 	{
+		CancelInvoke("setTimeScaleZero");
 		Time.timeScale = 1;
 		iTween.MoveAdd(Pause,new Vector3(0f,3f,0f),0.5f);
 		MoonScript.instace.checkForAnimationChangeOnResume();
@@ -281,9 +282,13 @@ public class UIMAnagerScript : MonoBehaviour
 
 	public void replayGame()
 	{
-		// Slides the pause panel back up by 3 units; this moves it the same way whether or not it
-		// was open.
-		iTween.MoveAdd(Pause,new Vector3(0f,3f,0f),0.5f);
+		// Slides the pause panel back up by 3 units only when it is open: paused, or about to be.
+		if(Time.timeScale == 0 || IsInvoking("setTimeScaleZero"))
+		{
+			iTween.MoveAdd(Pause,new Vector3(0f,3f,0f),0.5f);
+		}
+		CancelInvoke("setTimeScaleZero");
+		GameOver.SetActive(false);
 		GameManagerScript.instance.resetAllValues();
 		arrowScriptRef.resetArrow();
 		MoonScript.instace.startGame();

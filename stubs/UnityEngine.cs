@@ -86,7 +86,6 @@ namespace UnityEngine {
 			Input.hasMouse = Input.mouseDown = false;
 			Input.key = null;
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			iTween.Stop();
 			PlayerPrefs.values = null;
 		}
 

@@ -253,6 +253,14 @@ namespace UnityEngine {
 			Engine.invokes.Add((this, methodName, Engine.now + time));
 		}
 
+		public void CancelInvoke(string methodName) {
+			Engine.invokes.RemoveAll(i => ReferenceEquals(i.who, this) && i.method == methodName);
+		}
+
+		public bool IsInvoking(string methodName) {
+			return Engine.invokes.Any(i => ReferenceEquals(i.who, this) && i.method == methodName);
+		}
+
 		/// <summary>
 		/// Runs the routine to its first yield at once.
 		/// </summary>

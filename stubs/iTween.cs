@@ -21,9 +21,9 @@ public class iTween {
 	public static void ScaleTo(GameObject target, Vector3 scale, float time) { Add(target, true, scale, time); }
 
 	/// <summary>
-	/// Ends every tween where it stands.
+	/// Ends the object's tweens where they stand.
 	/// </summary>
-	public static void Stop() { tweens.Clear(); }
+	public static void Stop(GameObject target) { tweens.RemoveAll(t => ReferenceEquals(t.target, target)); }
 
 	/// <summary>
 	/// A new move or scale of an object takes the place of the one it is already running.

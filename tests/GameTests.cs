@@ -300,6 +300,9 @@ public class GameTests {
 		Do("wait 0.2");
 		Assert.Equal(!lifeHeld, UI.GameOver.activeSelf);
 		Assert.False(hazard.gameObject.activeSelf);
+		Fire(0);
+		Engine.Frame();
+		Assert.Equal(lifeHeld, Missile.transform.position.y > -7);
 	}
 
 	[Fact]
@@ -385,20 +388,25 @@ public class GameTests {
 		Assert.Equal(top, UI.Pause.transform.position.y, 2);
 		Assert.Equal(3, Anim(Boss.gameObject));
 		Assert.NotEqual(frozen, Boss.transform.position);
+		Do("press pauseGame", "wait 0.3", "press resumeGame", "wait 1");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
-	public void Replay_resets_the_round_and_puts_away_a_flying_missile_and_held_life() {
+	public void Replay_resets_the_round_puts_away_missile_life_hazard_and_panels_and_keeps_time_running() {
 		Launch();
 		StartRound();
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < 4; i++) {
 			Shoot(5.5f);
 		}
+		Hold(0, 5.5f);
+		Fire(0);
+		Until(() => !Missile.gameObject.activeSelf);
 		Assert.Equal(1, Missile.life);
-		Hold(4, 5);
-		Fire(-2);
-		Do("press pauseGame", "wait 1", "press replayGame");
-		Assert.False(Missile.gameObject.activeSelf);
+		Assert.Single(Hazards);
+		Do("press pauseGame", "wait 1");
+		float shown = UI.Pause.transform.position.y;
+		Do("press replayGame");
 		Assert.Equal(0, Missile.life);
 		Assert.Equal("0", Scores.scoreTextMesh.text);
 		Assert.Equal(0, Game.getCurrentScore());
@@ -410,6 +418,17 @@ public class GameTests {
 		Assert.Equal(1.9f, Math.Abs(Boss.appliedForceVelocity.x), 3);
 		Miss();
 		Assert.True(UI.GameOver.activeSelf);
+		Do("press replayGame");
+		Assert.False(UI.GameOver.activeSelf);
+		Until(() => !Boss.rigidbody2D.isKinematic);
+		Hold(4, 5);
+		Fire(-2);
+		Do("press pauseGame", "wait 1");
+		Assert.Equal(shown, UI.Pause.transform.position.y, 2);
+		Do("press replayGame");
+		Assert.False(Missile.gameObject.activeSelf);
+		Do("press pauseGame", "wait 0.3", "press replayGame", "wait 1");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
