@@ -157,10 +157,14 @@ namespace UnityEngine {
 
 		internal static void Step() {
 			List<Collider2D> colliders = new List<Collider2D>();
+			HashSet<GameObject> bodied = new HashSet<GameObject>();
 			foreach (GameObject go in Engine.objects.Where(o => o.activeInHierarchy).ToList()) {
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
-				if (body != null && !body.isKinematic) {
-					go.transform.position += body.velocity * Time.deltaTime;
+				if (body != null) {
+					bodied.Add(go);
+					if (!body.isKinematic) {
+						go.transform.position += body.velocity * Time.deltaTime;
+					}
 				}
 				colliders.AddRange(go.components.OfType<Collider2D>());
 			}
@@ -169,7 +173,7 @@ namespace UnityEngine {
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider2D a = colliders[i], b = colliders[j];
-					if (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null) {
+					if (!bodied.Contains(a.gameObject) && !bodied.Contains(b.gameObject)) {
 						continue;
 					}
 					if (Overlap(a.transform.position, a.half, a is CircleCollider2D, b.transform.position, b.half, b is CircleCollider2D)) {
