@@ -141,11 +141,11 @@ public class GameObjectsPositionManager : MonoBehaviour {
 		clock.transform.position = new Vector3(clock.transform.position.x,clock.transform.position.y,12);
 		
 		spriteToPlace = board.GetComponent<SpriteRenderer>().sprite;
-		board.transform.position = setSpriteAtLeft(spriteToPlace);
+		board.transform.position = setSpriteAtRight(spriteToPlace);
 		board.transform.position = new Vector3(board.transform.position.x,board.transform.position.y,12);
 		
 		spriteToPlace = shelf.GetComponent<SpriteRenderer>().sprite;
-		shelf.transform.position = setSpriteAtRight(spriteToPlace);
+		shelf.transform.position = setSpriteAtLeft(spriteToPlace);
 		shelf.transform.position = new Vector3(shelf.transform.position.x,shelf.transform.position.y,12);
 		
 	}
@@ -162,26 +162,25 @@ public class GameObjectsPositionManager : MonoBehaviour {
 	
 	}
 	
-	Vector3 setSpriteAtLeft(Sprite spriteToPlace){
+	Vector3 setSpriteAtRight(Sprite spriteToPlace){
 		
 		// Converts pixels to world units at 100 pixels per unit.
 		float spriteWidth = spriteToPlace.textureRect.width*0.01f;
 		
 		Vector3 positionToSet = new Vector3(screenWidth,screenHeight/2,20);
 		Vector3 positionInWorldCoordinates  = Camera.main.ScreenToWorldPoint(positionToSet);
-		// Despite the name, this places the sprite against the right screen edge at mid-height.
+		// Against the right screen edge at mid-height.
 		positionInWorldCoordinates.x -= spriteWidth/2;
  
 		return positionInWorldCoordinates;
 		
 	}
 	
-	Vector3 setSpriteAtRight(Sprite spriteToPlace){
+	Vector3 setSpriteAtLeft(Sprite spriteToPlace){
 		
 		float spriteWidth = spriteToPlace.textureRect.width*0.01f;
 		
-		// Despite the name, this places the sprite against the left edge, about 23% up from the
-		// bottom.
+		// Against the left edge, about 23% down from the top.
 		Vector3 positionToSet = new Vector3(0,screenHeight/1.3f,20);
 		
 		Vector3 positionInWorldCoordinates  = Camera.main.ScreenToWorldPoint(positionToSet);
