@@ -19,7 +19,7 @@ public class EyesFollowScript : MonoBehaviour {
     //Others
     float distance; //distance between initialPosition and finalPosition
     /// <summary>
-    /// Distance each eye is offset from its anchor toward the touch point.
+    /// Distance each eye is offset from its anchor toward the target position.
     /// </summary>
     float radius = 0.07f;
     // Use this for initialization
@@ -40,10 +40,10 @@ public class EyesFollowScript : MonoBehaviour {
 
 	}
 
-    public void MoveEyesWithPosition(Vector2 touchPosition_)
+    public void MoveEyesWithPosition(Vector2 targetPosition)
     {
         // Only x and y take part below; each eye keeps its anchor's z.
-        Vector3 finalPosition = (Vector3)touchPosition_;
+        Vector3 finalPosition = targetPosition;
         finalPosition.z = -1;
 
 
@@ -54,8 +54,8 @@ public class EyesFollowScript : MonoBehaviour {
         //Calculatation of Left Eye position
         
         distance =  Mathf.Sqrt((finalPosition.x - LeftInitialPosition.x) * (finalPosition.x - LeftInitialPosition.x) + (finalPosition.y - LeftInitialPosition.y) * (finalPosition.y - LeftInitialPosition.y));
-        // The eye moves radius/distance of the way toward the touch, so it always ends radius away
-        // from its anchor. Anchor (0,0), touch (0.7,0): fraction 0.1, eye at (0.07,0).
+        // The eye moves radius/distance of the way toward the target, so it always ends radius away
+        // from its anchor. Anchor (0,0), target (0.7,0): fraction 0.1, eye at (0.07,0).
         float fraction = radius / distance;
         Vector3 position;
         position.x = fraction * finalPosition.x + (1 - fraction) * LeftInitialPosition.x;
