@@ -154,9 +154,9 @@ public class GameObjectsPositionManager : MonoBehaviour {
 	Vector3 setSpriteAtPosition(Sprite spriteToArrange, float xPercent, float yPercent){
 	
 		// yPercent counts from the top: 0.14 puts the point 14% below the top edge.
-		Vector3 positionToReturn = new Vector3(screenWidth*xPercent,screenHeight-screenHeight*yPercent,20);
+		Vector3 positionToSet = new Vector3(screenWidth*xPercent,screenHeight-screenHeight*yPercent,20);
 		
-		Vector3 positionInWorldCoordinates  = Camera.main.ScreenToWorldPoint(positionToReturn);
+		Vector3 positionInWorldCoordinates  = Camera.main.ScreenToWorldPoint(positionToSet);
 		positionInWorldCoordinates.z = 4;
 		return positionInWorldCoordinates;
 	

@@ -32,11 +32,11 @@ public class TouchManager : MonoBehaviour
 				Missilelaunched = true;
 				missile.SetActive(true);
 				SoundManagerScript.instance.playArrowThrowSound();
-				Vector3 temp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				Vector3 launchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				// Fires from a fixed launch height, keeping only the tap's x.
-				temp.y = -7f;
-				temp.z = -3f;
-				missile.transform.position = temp;
+				launchPosition.y = -7f;
+				launchPosition.z = -3f;
+				missile.transform.position = launchPosition;
 			}
 		}
 	}

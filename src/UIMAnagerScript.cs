@@ -73,9 +73,9 @@ public class UIMAnagerScript : MonoBehaviour
 		// counter is lowered so the reloaded instance counts as the first again.
 		if(GameObject.Find("TrackSetter") == null)
 		{
-			GameObject temp = (GameObject)(Instantiate(tracksetterPrefeb));
-			temp.name = "TrackSetter";
-			DontDestroyOnLoad(temp);
+			GameObject trackSetter = (GameObject)(Instantiate(tracksetterPrefeb));
+			trackSetter.name = "TrackSetter";
+			DontDestroyOnLoad(trackSetter);
 			Debug.Log("reloading scene coz no tracksetter");
 			InstanceUI -= 1;
 			Application.LoadLevel(0);
