@@ -55,8 +55,6 @@ public class ScoreManagerScript : MonoBehaviour
 		float distanceForAll10Points =  pointToScore10 - pointToScore1;
 		unitOfScore = distanceForAll10Points /8;
 		topBoundryPositionY = pointToScore10;
-		// This assignment changes only the parameter, not any field.
-		bottomBoundryPosition = pointToScore1;
 	}
 
 	private void setOtherLines()
