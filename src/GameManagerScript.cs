@@ -193,7 +193,7 @@ public class GameManagerScript : MonoBehaviour {
 		return PointCounter/TapCounter;
 	}
 
-	public GameObject getRedObject(){
+	public GameObject getRedObjectParent(){
 		return redObjectParent;
 	}
 	

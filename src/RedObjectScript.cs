@@ -89,7 +89,7 @@ public class RedObjectScript : MonoBehaviour
 	{
 		// Reparenting under the shared red object root happens before the rotation reset so that
 		// the zero angle is applied in the new frame.
-		transform.parent = GameManagerScript.instance.getRedObject().transform;
+		transform.parent = GameManagerScript.instance.getRedObjectParent().transform;
 		transform.eulerAngles = Vector3.zero;
 		rigidbody2D.fixedAngle = true;
 		GetComponent<Animator>().SetInteger("AnimationNumber",1);
